@@ -1,0 +1,9 @@
+namespace SCExplode.Eval {
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
+    public delegate void RegisterCompletedEventHandler(object sender, RegisterCompletedEventArgs e);
+}
