@@ -130,7 +130,7 @@ namespace SCExplode
                     comp.NeedsUpdate = true;
                     comp.UpdateDeltaTrans = comp.TransF.Inverse * comp.SCComponent.Placement;
                 }
-                PopulateComponentsToUpdateRecursively(comp);
+                if (comp.IsSubAssembly) PopulateComponentsToUpdateRecursively(comp);
             }
         }
 
@@ -344,8 +344,9 @@ namespace SCExplode
                     }
                     else if (childNode.Name == "SubAssy")
                     {
-                        // Index 1 is the Components element, which is written after the
-                        // subassembly's Matrix.
+                        // Index 0 is the subassembly's Matrix and index 1 the Components
+                        // element written after it.
+                        comp.TransF = GetMatrixFromXMLNode(childNode.ChildNodes[0]);
                         XmlNode parentNode = childNode.ChildNodes[1];
                         CreateConfigFromXMLNodeRecursively(component, comp, (parentNode));
                     }

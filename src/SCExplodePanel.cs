@@ -341,6 +341,7 @@ namespace SCExplode
                 listBoxConfigs.SelectedItems.Clear();
                 listBoxConfigs.SelectedIndex = currentConfigUI;
                 RefreshPlaybackButtons();
+                HighlightMovingComponentsOfTransition();
             }
             // A Sleep state marks the pause between two configurations. The timer is stopped first
             // so that ticks do not pile up during the pause.
@@ -539,6 +540,7 @@ namespace SCExplode
             if (SCEGlobalClass.SCEAssembly.ConfigsList.Count == 0)
             {
                 SCEGlobalClass.EnableAllPlaybackButtons(false);
+                return;
             }
 
             int _selIndex = SCEGlobalClass.SCEAssembly.CurrentConfig;
