@@ -55,9 +55,8 @@ namespace SCExplode
                 // this flag forces CmdSimulate to rebuild it.
                 SCEGlobalClass.SCEAssembly.HasSimulationData = false;
                 SCEGlobalClass.SCEAssembly.IsAnimating = false;
-                listBoxConfigs.SelectedItems.Clear();
                 // The new configuration is appended, so selecting the last index selects it.
-                listBoxConfigs.SelectedIndex = SCEGlobalClass.SCEAssembly.ConfigsList.Count - 1;
+                SelectConfig(SCEGlobalClass.SCEAssembly.ConfigsList.Count - 1);
 
                 CmdSimulate();
                 RefreshPlaybackButtons();
@@ -107,6 +106,16 @@ namespace SCExplode
                 txtConfingRename.Text = SCEGlobalClass.SCEAssembly.ConfigsList[currentConfigUI].DisplayName;
             }
             catch { MessageBox.Show("An error has occurred due to mismatch in Assembly Configurations Data"); }
+        }
+
+        // Selects only the configuration at _index, with one SelectedIndexChanged. Clearing a
+        // multiple selection first would make mono's data-bound list select its first item again,
+        // so the list takes single selection for this.
+        private void SelectConfig(int _index)
+        {
+            listBoxConfigs.SelectionMode = SelectionMode.One;
+            listBoxConfigs.SelectedIndex = _index;
+            listBoxConfigs.SelectionMode = SelectionMode.MultiExtended;
         }
 
         private void HighlightMovingComponentsOfSelectedConfig()
@@ -338,8 +347,7 @@ namespace SCExplode
             if (SCEGlobalClass.SCEAssembly.CurrentConfig != currentConfigUI)
             {
                 currentConfigUI = SCEGlobalClass.SCEAssembly.CurrentConfig;
-                listBoxConfigs.SelectedItems.Clear();
-                listBoxConfigs.SelectedIndex = currentConfigUI;
+                SelectConfig(currentConfigUI);
                 RefreshPlaybackButtons();
                 HighlightMovingComponentsOfTransition();
             }
@@ -422,8 +430,7 @@ namespace SCExplode
             currentConfigUI = SCEGlobalClass.SCEAssembly.ConfigsList.Count - 1;
             SCEGlobalClass.SCEAssembly.CurrentConfig = currentConfigUI;
             SCEGlobalClass.SCEAssembly.ShowConfig();
-            listBoxConfigs.SelectedItems.Clear();
-            listBoxConfigs.SelectedIndex = currentConfigUI;
+            SelectConfig(currentConfigUI);
             SCEGlobalClass.SCEAssembly.IsAnimating = false;
             RefreshPlaybackButtons();
         }
@@ -438,8 +445,7 @@ namespace SCExplode
             currentConfigUI = 0;
             SCEGlobalClass.SCEAssembly.CurrentConfig = currentConfigUI;
             SCEGlobalClass.SCEAssembly.ShowConfig();
-            listBoxConfigs.SelectedItems.Clear();
-            listBoxConfigs.SelectedIndex = currentConfigUI;
+            SelectConfig(currentConfigUI);
             SCEGlobalClass.SCEAssembly.IsAnimating = false;
             RefreshPlaybackButtons();
         }
@@ -584,7 +590,7 @@ namespace SCExplode
             listBoxConfigs.DataSource = null;
             listBoxConfigs.DataSource = SCEGlobalClass.SCEAssembly.ConfigsList;
             if (SCEGlobalClass.SCEAssembly.ConfigsList.Count > 0)
-                listBoxConfigs.SelectedIndex = 0;
+                SelectConfig(0);
         }
 
         internal void RefreshOrUpdatePanel()
@@ -764,8 +770,7 @@ namespace SCExplode
             listBoxConfigs.DataSource = null;
             listBoxConfigs.DataSource = SCEGlobalClass.SCEAssembly.ConfigsList;
 
-            listBoxConfigs.ClearSelected();
-            listBoxConfigs.SelectedItem = selected;
+            SelectConfig(newIndex);
 
             // Reordering changes the transitions, so the simulation data must be rebuilt before
             // the next animation.
@@ -805,8 +810,7 @@ namespace SCExplode
             UpdateConfigList();
             SCEGlobalClass.SCEAssembly.HasSimulationData = false;
             SCEGlobalClass.SCEAssembly.IsAnimating = false;
-            listBoxConfigs.SelectedItems.Clear();
-            listBoxConfigs.SelectedIndex = _index + 1;
+            SelectConfig(_index + 1);
             CmdSimulate();
             RefreshPlaybackButtons();
         }
