@@ -221,13 +221,15 @@ namespace SpaceClaim.Api.V13
             return Name;
         }
 
+        static readonly List<VideoCodec> codecs = new List<VideoCodec>
+        {
+            new VideoCodec { Name = "Motion JPEG", Codec = "MJPG" },
+            new VideoCodec { Name = "Xvid MPEG-4", Codec = "XVID" }
+        };
+
         public static IList<VideoCodec> GetCodecs()
         {
-            return new List<VideoCodec>
-            {
-                new VideoCodec { Name = "Motion JPEG", Codec = "MJPG" },
-                new VideoCodec { Name = "Xvid MPEG-4", Codec = "XVID" }
-            };
+            return codecs;
         }
     }
 
