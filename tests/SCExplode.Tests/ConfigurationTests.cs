@@ -115,13 +115,12 @@ namespace SCExplode.Tests
             Harness.Select(2);
             Harness.Click("cmdMoveItemUp");
             Assert.Equal(new[] { "Config_1", "Config_3", "Config_2" }, Names());
-            Assert.Contains(SCEGlobalClass.SCEAssembly.ConfigsList[1], Harness.Panel<ListBox>("listBoxConfigs").SelectedItems.Cast<object>());
-            Harness.Select(0);
-            Harness.Click("cmdMoveItemDown");
-            Assert.Equal(new[] { "Config_3", "Config_1", "Config_2" }, Names());
-            Harness.Select(0);
+            Assert.Equal(1, Harness.Panel<ListBox>("listBoxConfigs").SelectedIndex);
+            Harness.Click("cmdMoveItemUp");
             Harness.Click("cmdMoveItemUp");
             Assert.Equal(new[] { "Config_3", "Config_1", "Config_2" }, Names());
+            Harness.Click("cmdMoveItemDown");
+            Assert.Equal(new[] { "Config_1", "Config_3", "Config_2" }, Names());
         }
 
         [Fact]

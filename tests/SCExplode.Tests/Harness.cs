@@ -130,8 +130,9 @@ namespace SCExplode.Tests
                 last = form;
                 FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 seen.Add(message != null ? (string)message.GetValue(form) : form.Text);
-                if (seen.Count <= answers.Length) answers[seen.Count - 1](form);
-                else form.Close();
+                // Answered from the message loop: a dialog opened within a tick would get no ticks.
+                Action<Form> answer = seen.Count <= answers.Length ? answers[seen.Count - 1] : f => f.Close();
+                form.BeginInvoke((Action)(() => answer(form)));
             };
             timer.Start();
             try { action(); }
