@@ -123,8 +123,12 @@ namespace SCExplode.Tests
             };
         }
 
-        [Fact]
-        public void RecordWritesTheVideoOfAPassThereAndBack()
+        [Theory]
+        [InlineData("FirstLast", 11, 1, 110)]
+        [InlineData("LastFirst", 11, 0, 60)]
+        [InlineData("FirstLastFirst", 22, 0, 60)]
+        [InlineData("LastFirstLast", 22, 1, 110)]
+        public void RecordWritesTheVideoOfEachAnimationType(string type, int frames, int config, double coverZ)
         {
             Harness.Open();
             Harness.Configs("move Cover 0 0 50");
@@ -132,14 +136,14 @@ namespace SCExplode.Tests
             bool checkedWhileRecording = false;
             WriteBlock.Executed += delegate { checkedWhileRecording |= Command.GetCommand("SCExplode.RecordAnimationCommand").IsChecked; };
             Assert.Equal(new[] { "SCExplode - Record Animation", "Recording Complete" },
-                Harness.Dialogs(() => Harness.Play("RecordAnimationCommand"), RecordOptions(video, AnimationType.FirstLastFirst)));
+                Harness.Dialogs(() => Harness.Play("RecordAnimationCommand"), RecordOptions(video, (AnimationType)Enum.Parse(typeof(AnimationType), type))));
             string[] lines = File.ReadAllLines(video);
             Assert.StartsWith("video capture=Window codec=MJPG depth=Bits32", lines[0]);
-            Assert.Equal(22, lines.Count(l => l.Contains("SCExplode.ShowMovingComponent")));
+            Assert.Equal(frames, lines.Count(l => l.Contains("SCExplode.ShowMovingComponent")));
             Assert.StartsWith("end", lines.Last());
             Assert.True(checkedWhileRecording);
             Assert.False(Command.GetCommand("SCExplode.RecordAnimationCommand").IsChecked);
-            AssertAt(0, 60);
+            AssertAt(config, coverZ);
         }
 
         [Fact]

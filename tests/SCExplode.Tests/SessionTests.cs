@@ -54,6 +54,18 @@ namespace SCExplode.Tests
         }
 
         [Fact]
+        public void ALaterStartOnAnAssemblyChangedOutsideDeletesItsConfigurations()
+        {
+            Harness.Open();
+            Harness.Configs("move Cover 0 0 50");
+            Harness.Run("ExitSCExplodeCommand");
+            Window.ActiveWindow.Document.MainPart.Components.RemoveAt(0);
+            Assert.Equal(new[] { "Some Changes were Made in Assembly outside SCExplode. Deleting all the Configurations" },
+                Harness.Dialogs(Harness.Start));
+            Assert.Empty(SCEGlobalClass.SCEAssembly.ConfigsList);
+        }
+
+        [Fact]
         public void ExitTurnsConstraintsBackOnAndOffersStart()
         {
             Harness.Open();
