@@ -102,7 +102,8 @@ namespace SCExplode.Tests
             Open(0);
             Harness.Run("PlayFCommand");
             Assert.True(Harness.Enabled("StopAnimationCommand"));
-            for (DateTime end = DateTime.Now.AddMilliseconds(350); DateTime.Now < end; Thread.Sleep(5)) Application.DoEvents();
+            for (DateTime end = DateTime.Now.AddSeconds(10); Harness.Component("Cover").Placement.Translation.Z == 60 && DateTime.Now < end; Thread.Sleep(5))
+                Application.DoEvents();
             Harness.Run("StopAnimationCommand");
             double height = Harness.Component("Cover").Placement.Translation.Z;
             for (DateTime end = DateTime.Now.AddMilliseconds(300); DateTime.Now < end; Thread.Sleep(5)) Application.DoEvents();
