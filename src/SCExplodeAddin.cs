@@ -402,12 +402,13 @@ namespace SCExplode
                 }
                 else
                 {
-                    // In this branch translation and rotation both change, yet only the rotation
-                    // matrix enters the frame; pCTransF is built on every pass but does not reach
-                    // TransFList.
-                    stepX = translationX / this.noOfSteps;
-                    stepY = translationY / this.noOfSteps;
-                    stepZ = translationZ / this.noOfSteps;
+                    // In this branch translation and rotation both change. The rotation about the
+                    // axis already carries the move across the axis, so pCTransF adds only the
+                    // part of the translation along the axis.
+                    double along = translationX * axis.Direction.X + translationY * axis.Direction.Y + translationZ * axis.Direction.Z;
+                    stepX = along * axis.Direction.X / this.noOfSteps;
+                    stepY = along * axis.Direction.Y / this.noOfSteps;
+                    stepZ = along * axis.Direction.Z / this.noOfSteps;
                     stepR = pRotationAngle / this.noOfSteps;
                     for (int i = 0; i < this.noOfSteps + 1; i++)
                     {
@@ -417,7 +418,7 @@ namespace SCExplode
                         double PA = i * stepR;
                         pCTransF = Matrix.CreateTranslation(Vector.Create(PX, PY, PZ));
                         pCRotationF = Matrix.CreateRotation(axis, PA);
-                        nCF = prevF * pCRotationF;
+                        nCF = prevF * pCTransF * pCRotationF;
                         mc.TransFList.Add(nCF);
                     }
                     this.movingComponentsList.Add(mc);

@@ -17,19 +17,24 @@ namespace SCExplode.Tests
             return SCEGlobalClass.SCEAssembly.ConfigsList.Select(c => c.DisplayName).ToArray();
         }
 
+        // Actions joined by ';' are done between the same two configurations.
         [Theory]
-        [InlineData("move Cover 30 0 0", 0, 0, 0, 30)]
-        [InlineData("rotate Cover 0 0 1 85.94366926962348", 0, 0, 85.94366926962348, 0)]
-        [InlineData("rotate Cover 0 0 1 85.94366926962348 60 40 0", 60, 40, 85.94366926962348, 0)]
-        public void AddCapturesConfigurationsAndTheFramesBetweenThem(string action, double x, double y, double degrees, double dx)
+        [InlineData("move Cover 30 0 0", 0, 0, 0, 30, 0)]
+        [InlineData("rotate Cover 0 0 1 85.94366926962348", 0, 0, 85.94366926962348, 0, 0)]
+        [InlineData("rotate Cover 0 0 1 85.94366926962348 60 40 0", 60, 40, 85.94366926962348, 0, 0)]
+        [InlineData("move Cover 0 0 30;rotate Cover 0 0 1 85.94366926962348", 0, 0, 85.94366926962348, 0, 30)]
+        public void AddCapturesConfigurationsAndTheFramesBetweenThem(string action, double x, double y, double degrees, double dx, double dz)
         {
-            Harness.Open();
-            Harness.Configs(action);
+            HostForm host = Harness.Open();
+            Harness.Start();
+            Harness.Run("AddConfigurationCommand");
+            foreach (string step in action.Split(';')) host.RunAction(step);
+            Harness.Run("AddConfigurationCommand");
             Assert.Equal(new[] { "Config_1", "Config_2" }, Names());
             SCEMovingComponent moving = Assert.Single(SCEGlobalClass.SCEAssembly.TransitionsList[0].MovingComponentsList);
             Assert.Equal("Cover", moving.SCComponent.Name);
             Assert.Equal(11, moving.TransFList.Count);
-            Matrix half = Matrix.CreateTranslation(Vector.Create(dx / 2, 0, 0))
+            Matrix half = Matrix.CreateTranslation(Vector.Create(dx / 2, 0, dz / 2))
                 * Matrix.CreateRotation(Line.Create(Point.Create(x, y, 0), Direction.Create(0, 0, 1)), degrees * Math.PI / 360);
             Harness.Near(half * moving.PrevTransF, moving.TransFList[5]);
             Harness.Near(moving.NextTransF, moving.TransFList[10]);
