@@ -135,8 +135,8 @@ namespace SCExplode
         }
 
         /// <summary>
-        /// A subassembly's children are visited only when the subassembly itself is flagged.
-        /// Children of an unflagged subassembly are left untouched.
+        /// A subassembly's children are visited whether or not the subassembly itself is
+        /// flagged, as PopulateComponentsToUpdate flags them.
         /// </summary>
         internal void UpdateConfig()
         {
@@ -145,10 +145,10 @@ namespace SCExplode
                 if (comp.NeedsUpdate)
                 {
                     comp.UpdateTransformation();
-                    if (comp.IsSubAssembly)
-                    {
-                        UpdateConfigRecursively(comp);
-                    }
+                }
+                if (comp.IsSubAssembly)
+                {
+                    UpdateConfigRecursively(comp);
                 }
             }
         }
@@ -159,10 +159,10 @@ namespace SCExplode
                 if (comp.NeedsUpdate)
                 {
                     comp.UpdateTransformation();
-                    if (comp.IsSubAssembly)
-                    {
-                        UpdateConfigRecursively(comp);
-                    }
+                }
+                if (comp.IsSubAssembly)
+                {
+                    UpdateConfigRecursively(comp);
                 }
             }
         }

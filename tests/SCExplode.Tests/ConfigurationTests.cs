@@ -60,11 +60,15 @@ namespace SCExplode.Tests
             Harness.Configs("move Cover 0 0 50");
             Harness.Select(0);
             host.RunAction("move Cover 10 0 0");
+            host.RunAction("move Gear 0 0 20");
             Harness.Run("UpdateConfigurationCommand");
             SCEComponent[] cover = SCEGlobalClass.SCEAssembly.ConfigsList.Select(c => c.ComponentsList[1]).ToArray();
             Harness.Near(Matrix.CreateTranslation(Vector.Create(10, 0, 60)), cover[0].TransF);
             Harness.Near(Matrix.CreateTranslation(Vector.Create(10, 0, 110)), cover[1].TransF);
             Assert.False(cover[0].NeedsUpdate);
+            // The gear moved inside the shaft, which itself stayed.
+            foreach (SCEConfig config in SCEGlobalClass.SCEAssembly.ConfigsList)
+                Harness.Near(Matrix.CreateTranslation(Vector.Create(0, 0, 30)), config.ComponentsList[2].ComponentsList[0].TransF);
         }
 
         [Fact]
