@@ -73,8 +73,11 @@ namespace SCExplode
         private void UpdateConfigList()
         {
             // The data source is set to null before being set again, so the list box rebinds and
-            // shows changes made to the list in place.
+            // shows changes made to the list in place. The list's binding keeps its old position,
+            // which a removal can leave past the end; a new binding context starts it again.
             listBoxConfigs.DataSource = null;
+            if (listBoxConfigs.BindingContext[SCEGlobalClass.SCEAssembly.ConfigsList].Position >= SCEGlobalClass.SCEAssembly.ConfigsList.Count)
+                listBoxConfigs.BindingContext = new BindingContext();
             listBoxConfigs.DataSource = SCEGlobalClass.SCEAssembly.ConfigsList;
         }
 

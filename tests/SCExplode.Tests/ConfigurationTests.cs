@@ -80,15 +80,17 @@ namespace SCExplode.Tests
             Assert.Equal(new[] { "Select a Configuration to Update" }, Harness.Dialogs(() => Harness.Run("UpdateConfigurationCommand")));
         }
 
-        [Fact]
-        public void DeleteRemovesTheSelectedConfigurationAndRebuildsTheTransitions()
+        [Theory]
+        [InlineData(1, "Config_3", 160)]
+        [InlineData(2, "Config_2", 110)]
+        public void DeleteRemovesTheSelectedConfigurationAndRebuildsTheTransitions(int selected, string kept, double coverZ)
         {
             Harness.Open();
             Harness.Configs("move Cover 0 0 50", "move Cover 0 0 50");
-            Harness.Select(1);
+            Harness.Select(selected);
             Harness.Run("DeleteConfigurationCommand");
-            Assert.Equal(new[] { "Config_1", "Config_3" }, Names());
-            Harness.Near(Matrix.CreateTranslation(Vector.Create(0, 0, 160)),
+            Assert.Equal(new[] { "Config_1", kept }, Names());
+            Harness.Near(Matrix.CreateTranslation(Vector.Create(0, 0, coverZ)),
                 Assert.Single(SCEGlobalClass.SCEAssembly.TransitionsList).MovingComponentsList[0].TransFList[10]);
         }
 

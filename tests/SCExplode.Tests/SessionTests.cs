@@ -63,6 +63,8 @@ namespace SCExplode.Tests
             Assert.Equal(new[] { "Some Changes were Made in Assembly outside SCExplode. Deleting all the Configurations" },
                 Harness.Dialogs(Harness.Start));
             Assert.Empty(SCEGlobalClass.SCEAssembly.ConfigsList);
+            Assert.Empty(Harness.Dialogs(() => Harness.Run("AddConfigurationCommand")));
+            Assert.Equal("Config_1", Assert.Single(Harness.Panel<ListBox>("listBoxConfigs").Items.Cast<SCEConfig>()).DisplayName);
         }
 
         [Fact]
