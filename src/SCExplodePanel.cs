@@ -463,10 +463,23 @@ namespace SCExplode
                 //Command
                 VideoRecorderCmdDlg videoRecorderCmdDlg = new VideoRecorderCmdDlg();
                 DialogResult _result = videoRecorderCmdDlg.ShowDialog(this);
+                videoRecorderCmdDlg.Dispose();
                 if (_result == DialogResult.OK)
                 {
                     //START RECORDING
                     System.Threading.Thread.Sleep(100);
+                    try
+                    {
+                        // If StartVideo throws, the error is shown and nothing is recorded or played.
+                        Application.StartVideo(
+                        VideoRecorderGlobalClass.FilePath,
+                        VideoRecorderGlobalClass.VideoCapture,
+                        VideoRecorderGlobalClass.VideoCodec.Codec,
+                        PixelDepth.Bits32,
+                        VideoRecorderGlobalClass.Compressed);
+                    }
+                    catch (Exception ex) { MessageBox.Show(ex.ToString()); return; }
+
                     SCEGlobalClass.EnablePlayBButtons(false);
                     SCEGlobalClass.EnablePlayFButtons(false);
                     SCEGlobalClass.RecordAnimationCommand.Command.IsChecked = true;
@@ -488,18 +501,6 @@ namespace SCExplode
                         SCEGlobalClass.SCEAssembly.CurrentStep = SCEGlobalClass.SCEAssembly.SCESettings.No_Of_Steps;
                         SCEGlobalClass.SCEAssembly.FinalConfig = 0;
                     }
-
-                    try
-                    {
-                        // If StartVideo throws, the error is shown but the animation still starts.
-                        Application.StartVideo(
-                        VideoRecorderGlobalClass.FilePath,
-                        VideoRecorderGlobalClass.VideoCapture,
-                        VideoRecorderGlobalClass.VideoCodec.Codec,
-                        PixelDepth.Bits32,
-                        VideoRecorderGlobalClass.Compressed);
-                    }
-                    catch (Exception ex) { MessageBox.Show(ex.ToString()); }
 
                     SCEGlobalClass.SCEAssembly.IsAnimating = true;
                     timer.Start();
