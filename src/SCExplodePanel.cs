@@ -207,9 +207,9 @@ namespace SCExplode
                     if (_index % 2 == 0)
                     { _color = System.Drawing.Color.WhiteSmoke; } else { _color = System.Drawing.Color.White; }
                 }
-                _graphics.FillRectangle(new SolidBrush(_color), e.Bounds);
+                using (SolidBrush _brush = new SolidBrush(_color)) _graphics.FillRectangle(_brush, e.Bounds);
                 //Draw the text
-                _graphics.DrawString(this.listBoxConfigs.Items[e.Index].ToString(), e.Font, new SolidBrush(Color.Black), e.Bounds, StringFormat.GenericDefault);
+                _graphics.DrawString(this.listBoxConfigs.Items[e.Index].ToString(), e.Font, Brushes.Black, e.Bounds, StringFormat.GenericDefault);
             }
             e.DrawFocusRectangle();
         }
@@ -781,22 +781,25 @@ namespace SCExplode
             SCEGlobalClass.SCEAssembly.HasSimulationData = false;
         }
 
-        private void listBoxConfigs_KeyPress(object sender, KeyPressEventArgs e)
+        private void listBoxConfigs_KeyDown(object sender, KeyEventArgs e)
         {
             if (listBoxConfigs.Items.Count <= 0) { return; }
-            switch (e.KeyChar)
+            switch (e.KeyCode)
             {
-                // These key characters trigger remove, move up and move down.
-                case '.':
+                // These keys trigger remove, move up and move down. The arrows are handled here, so
+                // the list does not also move its selection.
+                case Keys.Delete:
                     this.RemoveConfig();
                     break;
 
-                case '&': //UP Arrow
+                case Keys.Up: //UP Arrow
                     MoveItem(-1);
+                    e.Handled = true;
                     break;
 
-                case '(': //DOWN Arrow
+                case Keys.Down: //DOWN Arrow
                     MoveItem(+1);
+                    e.Handled = true;
                     break;
 
                 default:
@@ -1023,7 +1026,7 @@ namespace SCExplode
             this.listBoxConfigs.TabIndex = 2;
             this.listBoxConfigs.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.listBoxConfigs_DrawItem);
             this.listBoxConfigs.SelectedIndexChanged += new System.EventHandler(this.listBoxConfigs_SelectedIndexChanged);
-            this.listBoxConfigs.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.listBoxConfigs_KeyPress);
+            this.listBoxConfigs.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listBoxConfigs_KeyDown);
             this.listBoxConfigs.MouseDown += new System.Windows.Forms.MouseEventHandler(this.listBoxConfigs_MouseDown);
             // 
             // contextMenuStrip1
