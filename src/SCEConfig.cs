@@ -351,8 +351,9 @@ namespace SCExplode
                         CreateConfigFromXMLNodeRecursively(component, comp, (parentNode));
                     }
                     componentsList.Add(comp);
+                    // Only components with a master were written, so only they take an element.
+                    i++;
                 }
-                i++;
             }
         }
 
@@ -384,8 +385,8 @@ namespace SCExplode
                         XmlNode childrenNode = childNode.ChildNodes[1];
                         CreateConfigFromXMLNodeRecursively(component, comp, (childrenNode));
                     }
+                    i++;
                 }
-                i++;
             }
         }
 
