@@ -517,9 +517,6 @@ namespace SCExplode
                     SCEGlobalClass.AddSCExplodePanelCapsule = new AddSCExplodePanelCapsule();
                     SCEGlobalClass.AddSCExplodePanelCapsule.Initialize();
                     SCEGlobalClass.SCExplodePanel = new SCExplodePanel();
-                    // Two tabs are created from the same command and panel; only the second is
-                    // kept and activated.
-                    PanelTab.Create(SCEGlobalClass.AddSCExplodePanelCapsule.Command, SCEGlobalClass.SCExplodePanel, Panel.Bottom);
                     SCEGlobalClass.SCExplodePanelTab = PanelTab.Create(SCEGlobalClass.AddSCExplodePanelCapsule.Command, SCEGlobalClass.SCExplodePanel, Panel.Bottom);
                     SCEGlobalClass.SCExplodePanelTab.Activate();
             }
