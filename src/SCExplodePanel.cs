@@ -546,6 +546,7 @@ namespace SCExplode
             if (SCEGlobalClass.SCEAssembly.ConfigsList == null)
             {
                 SCEGlobalClass.EnableAllPlaybackButtons(false);
+                return;
             }
             if (SCEGlobalClass.SCEAssembly.ConfigsList.Count == 0)
             {
