@@ -318,10 +318,10 @@ namespace SCExplode
             }
         }
 
-        internal void EnableActiveConstraints(bool _bool)
+        internal void EnableActiveConstraints(bool _enabled)
         {
             foreach (MatingCondition matingCondition in activeConstraintsList)
-                matingCondition.IsEnabled = _bool;
+                matingCondition.IsEnabled = _enabled;
         }
 
         #endregion

@@ -46,26 +46,26 @@ namespace SCExplode
                 capsule.Initialize();
         }
 
-        static void Enable(bool _bool, params CommandCapsule[] _capsules)
+        static void Enable(bool _enabled, params CommandCapsule[] _capsules)
         {
             foreach (CommandCapsule capsule in _capsules)
-                capsule.Command.IsEnabled = _bool;
+                capsule.Command.IsEnabled = _enabled;
         }
 
-        internal static void EnableLoadSCExplodeCommand(bool _bool) { Enable(_bool, loadSCExplodeCommand); }
-        internal static void EnableExitSCExplodeCommand(bool _bool) { Enable(_bool, exitSCExplodeCommand); }
-        internal static void EnableConfigurationRibbonGroup(bool _bool) { Enable(_bool, configurationCommands); }
-        internal static void EnablePlayFButtons(bool _bool) { Enable(_bool, playFCommands); }
-        internal static void EnablePlayBButtons(bool _bool) { Enable(_bool, playBCommands); }
-        internal static void EnableStopButton(bool _bool) { Enable(_bool, stopAnimationCommand); }
-        internal static void EnableRecordButton(bool _bool) { Enable(_bool, RecordAnimationCommand); }
+        internal static void EnableLoadSCExplodeCommand(bool _enabled) { Enable(_enabled, loadSCExplodeCommand); }
+        internal static void EnableExitSCExplodeCommand(bool _enabled) { Enable(_enabled, exitSCExplodeCommand); }
+        internal static void EnableConfigurationRibbonGroup(bool _enabled) { Enable(_enabled, configurationCommands); }
+        internal static void EnablePlayFButtons(bool _enabled) { Enable(_enabled, playFCommands); }
+        internal static void EnablePlayBButtons(bool _enabled) { Enable(_enabled, playBCommands); }
+        internal static void EnableStopButton(bool _enabled) { Enable(_enabled, stopAnimationCommand); }
+        internal static void EnableRecordButton(bool _enabled) { Enable(_enabled, RecordAnimationCommand); }
 
-        internal static void EnableAllPlaybackButtons(bool _bool)
+        internal static void EnableAllPlaybackButtons(bool _enabled)
         {
-            EnablePlayFButtons(_bool);
-            EnablePlayBButtons(_bool);
-            EnableStopButton(_bool);
-            EnableRecordButton(_bool);
+            EnablePlayFButtons(_enabled);
+            EnablePlayBButtons(_enabled);
+            EnableStopButton(_enabled);
+            EnableRecordButton(_enabled);
         }
 
         internal static void CmdInfo()

@@ -591,12 +591,12 @@ namespace SCExplode
                 SCEGlobalClass.CADAssyDictionary.Add(SpaceClaim.Api.V13.Window.ActiveWindow.Document, scea);
                 scea.IsAlive = true;
                 SCEGlobalClass.FirstTime = false;
-                LoadSCExplodePanelCapsule loadSccPanelCapsule = new LoadSCExplodePanelCapsule();
-                loadSccPanelCapsule.Initialize();
+                LoadSCExplodePanelCapsule loadSCExplodePanelCapsule = new LoadSCExplodePanelCapsule();
+                loadSCExplodePanelCapsule.Initialize();
                 SCEGlobalClass.SCExplodePanel = new SCExplodePanel();
                 // The panel floats when first created; later starts reuse this same panel and only
                 // repopulate it.
-                SCEGlobalClass.SCExplodePanelTab = PanelTab.Create(loadSccPanelCapsule.Command, SCEGlobalClass.SCExplodePanel, Panel.Floating);
+                SCEGlobalClass.SCExplodePanelTab = PanelTab.Create(loadSCExplodePanelCapsule.Command, SCEGlobalClass.SCExplodePanel, Panel.Floating);
                 SCEGlobalClass.SCExplodePanelTab.Activate();
                 SCEGlobalClass.SCExplodePanel.PopulatePanel();
                 SCEGlobalClass.EnableLoadSCExplodeCommand(false);

@@ -23,7 +23,7 @@ namespace SCExplode
         private ContextMenuStrip contextMenuStrip1;
         private ToolStripMenuItem mnuRemove;
         private ToolStrip toolStrip1;
-        private ToolStripTextBox txtConfingRename;
+        private ToolStripTextBox txtConfigRename;
         private ToolStripButton cmdConfigRename;
         private ToolStripButton cmdMoveItemUp;
         private ToolStripButton cmdMoveItemDown;
@@ -106,7 +106,7 @@ namespace SCExplode
                 }
                 // The rename box is filled with the name of the selected configuration, so that a
                 // rename applies to that configuration.
-                txtConfingRename.Text = SCEGlobalClass.SCEAssembly.ConfigsList[currentConfigUI].DisplayName;
+                txtConfigRename.Text = SCEGlobalClass.SCEAssembly.ConfigsList[currentConfigUI].DisplayName;
             }
             catch { MessageBox.Show("An error has occurred due to mismatch in Assembly Configurations Data"); }
         }
@@ -224,17 +224,17 @@ namespace SCExplode
                 // rebuilt, so changes made in the property grid take effect.
                 timer.Interval = SCEGlobalClass.SCEAssembly.SCESettings.GetTimeInterval();
                 //Populate the Animation Data
-                bool _bool = SCEGlobalClass.SCEAssembly.Simulate();
-                if (_bool)
+                bool _simulated = SCEGlobalClass.SCEAssembly.Simulate();
+                if (_simulated)
                 {
-                    SCEGlobalClass.SCEAssembly.HasSimulationData = _bool;
+                    SCEGlobalClass.SCEAssembly.HasSimulationData = _simulated;
                     RefreshPlaybackButtons();
                     SCEGlobalClass.EnableStopButton(false);
                 }
                 else { MessageBox.Show("No configurations exist. Add Configurations and then transition/animation data will be populated"); }
                 // The flag keeps the result of Simulate, so a failed simulation is retried on the
                 // next call.
-                SCEGlobalClass.SCEAssembly.HasSimulationData = _bool;
+                SCEGlobalClass.SCEAssembly.HasSimulationData = _simulated;
             }
         }
 
@@ -524,14 +524,14 @@ namespace SCExplode
         #endregion
 
         #region COMMON METHODS
-        private void EnableSettingsGrid(bool _bool)
+        private void EnableSettingsGrid(bool _visible)
         {
-            propertyGrid1.Visible = _bool;
+            propertyGrid1.Visible = _visible;
             // The selected object is cleared before the grid is shown or hidden, so a hidden grid
             // holds no settings object.
             propertyGrid1.SelectedObject = null;
 
-            if (_bool)
+            if (_visible)
             {
                 propertyGrid1.SelectedObject = SCEGlobalClass.SCEAssembly.SCESettings;
             }
@@ -699,7 +699,7 @@ namespace SCExplode
             if (currentConfigUI < 0) { return; }
             try
             {
-                SCEGlobalClass.SCEAssembly.ConfigsList[currentConfigUI].DisplayName = txtConfingRename.Text;
+                SCEGlobalClass.SCEAssembly.ConfigsList[currentConfigUI].DisplayName = txtConfigRename.Text;
                 UpdateConfigList();
             }
             catch { }
@@ -924,15 +924,15 @@ namespace SCExplode
             if (component.Content.Bodies.Count > 0)
             {
                 MassProperties _massProperties = null;
-                bool _bool = true;
+                bool _isFirstBody = true;
                 // The mass properties of all bodies are summed so the origin of the principal axes
                 // is the centre of mass of the whole component.
                 foreach (IDesignBody db in component.Content.Bodies)
                 {
-                    if (_bool)
+                    if (_isFirstBody)
                     {
                         _massProperties = db.Master.MassProperties;
-                        _bool = false;
+                        _isFirstBody = false;
                     }
                     else
                     {
@@ -981,7 +981,7 @@ namespace SCExplode
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mnuRemove = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
-            this.txtConfingRename = new System.Windows.Forms.ToolStripTextBox();
+            this.txtConfigRename = new System.Windows.Forms.ToolStripTextBox();
             this.cmdConfigRename = new System.Windows.Forms.ToolStripButton();
             this.propertyGrid1 = new System.Windows.Forms.PropertyGrid();
             this.cmdMoveItemUp = new System.Windows.Forms.ToolStripButton();
@@ -1051,7 +1051,7 @@ namespace SCExplode
             this.toolStrip1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.toolStrip1.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.txtConfingRename,
+            this.txtConfigRename,
             this.cmdConfigRename,
             this.cmdMoveItemUp,
             this.cmdMoveItemDown});
@@ -1062,10 +1062,10 @@ namespace SCExplode
             this.toolStrip1.TabIndex = 1;
             this.toolStrip1.Text = "toolStrip1";
             // 
-            // txtConfingRename
+            // txtConfigRename
             // 
-            this.txtConfingRename.Name = "txtConfingRename";
-            this.txtConfingRename.Size = new System.Drawing.Size(100, 25);
+            this.txtConfigRename.Name = "txtConfigRename";
+            this.txtConfigRename.Size = new System.Drawing.Size(100, 25);
             // 
             // cmdConfigRename
             // 

@@ -111,8 +111,8 @@ namespace SCExplode.Tests
             Harness.Open();
             Harness.Configs("move Cover 0 0 50");
             Harness.Select(1);
-            Assert.Equal("Config_2", Harness.Panel<ToolStripTextBox>("txtConfingRename").Text);
-            Harness.Panel<ToolStripTextBox>("txtConfingRename").Text = "Exploded";
+            Assert.Equal("Config_2", Harness.Panel<ToolStripTextBox>("txtConfigRename").Text);
+            Harness.Panel<ToolStripTextBox>("txtConfigRename").Text = "Exploded";
             Harness.Click("cmdConfigRename");
             Assert.Equal(new[] { "Config_1", "Exploded" }, Names());
             Assert.Equal("Exploded", Harness.Panel<ListBox>("listBoxConfigs").Items[1].ToString());
