@@ -63,8 +63,7 @@ namespace SCExplode
                 SCEConfig configTemp = new SCEConfig(this);
                 configTemp.CreateConfig();
                 configsList.Insert(_index, configTemp);
-                string strStep1 = configsList[_index - 1].DisplayName;
-                configTemp.DisplayName = strStep1 + "_copy";
+                configTemp.DisplayName = configsList[_index - 1].DisplayName + "_copy";
             }
             catch (Exception e)
             {
@@ -157,9 +156,8 @@ namespace SCExplode
             }
             else
             {
-                int tempInt = currentConfig;
                 // Going forward plays the transition that leaves the current config.
-                SCETransition _transition = transitionsList[tempInt];
+                SCETransition _transition = transitionsList[currentConfig];
 
                 WriteBlock.ExecuteTask("SCExplode.ShowMovingComponent", delegate
                 {
@@ -192,10 +190,9 @@ namespace SCExplode
             }
             else
             {
-                int tempInt = currentConfig;
                 // Going backward replays, in reverse, the transition that arrives at the current
                 // config, which is one index lower.
-                SCETransition _transition = transitionsList[tempInt - 1];
+                SCETransition _transition = transitionsList[currentConfig - 1];
 
                 WriteBlock.ExecuteTask("SCExplode.ShowMovingComponent", delegate
                 {
@@ -219,9 +216,8 @@ namespace SCExplode
             // back on the next load.
             if (configsList.Count == 0)
             {
-                bool existingData = false;
                 string _documentXML;
-                existingData = mainPart.TryGetTextAttribute("SCExplode.SCExplodeConfigs", out _documentXML);
+                bool existingData = mainPart.TryGetTextAttribute("SCExplode.SCExplodeConfigs", out _documentXML);
                 if (existingData)
                 {
                     WriteBlock.ExecuteTask("SCExplode.RemoveConfigs", delegate
@@ -274,8 +270,7 @@ namespace SCExplode
             try
             {
                 string _docString;
-                bool existingData = false;
-                existingData = mainPart.TryGetTextAttribute("SCExplode.SCExplodeConfigs", out _docString);
+                bool existingData = mainPart.TryGetTextAttribute("SCExplode.SCExplodeConfigs", out _docString);
                 if (existingData) // read & rebuild the configs                
                 {
                     XmlDocument docXML = new XmlDocument();

@@ -188,7 +188,7 @@ namespace SCExplode
                 }
                 if (SCEComp.IsSubAssembly)
                 {
-                    UpdateAsPerEarlierConfigRecursively(SCEComp, (SCEEarlierComp));
+                    UpdateAsPerEarlierConfigRecursively(SCEComp, SCEEarlierComp);
                 }
             }
         }
@@ -205,7 +205,7 @@ namespace SCExplode
                 }
                 if (SCEComp.IsSubAssembly)
                 {
-                    UpdateAsPerEarlierConfigRecursively(SCEComp, (SCEEarlierComp));
+                    UpdateAsPerEarlierConfigRecursively(SCEComp, SCEEarlierComp);
                 }
             }
         }
@@ -218,13 +218,11 @@ namespace SCExplode
         internal void Show()
         {
             Part mainPart= scEAssembly.SCAssembly;
-            Task task = null;
             if (componentsList.Count > 0 && mainPart.Components.Count > 0)
             {
                 try
                 {
-                    WriteBlock.ExecuteTask("SCExplode.ShowConfig",
-                        task ?? (task = new Task(() =>
+                    WriteBlock.ExecuteTask("SCExplode.ShowConfig", delegate
                         {
                             foreach (SCEComponent comp in componentsList)
                             {
@@ -236,7 +234,7 @@ namespace SCExplode
                                     ShowRecursively(comp);
                                 }
                             }
-                        })));
+                        });
                 }
                 catch (Exception ex)
                 {
@@ -325,7 +323,7 @@ namespace SCExplode
         internal void CreateConfigFromXMLNode(XmlNode _xmlNode)
         {
             componentsList = new List<SCEComponent>();
-            name = (_xmlNode.Name);
+            name = _xmlNode.Name;
 
             Part mainPart = scEAssembly.SCAssembly;
             SCEComponent comp;
@@ -348,7 +346,7 @@ namespace SCExplode
                         // element written after it.
                         comp.TransF = GetMatrixFromXMLNode(childNode.ChildNodes[0]);
                         XmlNode parentNode = childNode.ChildNodes[1];
-                        CreateConfigFromXMLNodeRecursively(component, comp, (parentNode));
+                        CreateConfigFromXMLNodeRecursively(component, comp, parentNode);
                     }
                     componentsList.Add(comp);
                     // Only components with a master were written, so only they take an element.
@@ -383,7 +381,7 @@ namespace SCExplode
                         // Nested elements are read only when the live component has children. This
                         // check uses the model, not the element name.
                         XmlNode childrenNode = childNode.ChildNodes[1];
-                        CreateConfigFromXMLNodeRecursively(component, comp, (childrenNode));
+                        CreateConfigFromXMLNodeRecursively(component, comp, childrenNode);
                     }
                     i++;
                 }
@@ -432,8 +430,7 @@ namespace SCExplode
             Direction direction = Direction.Create(c21, c22, c23);
             Direction naxis = Direction.Create(c11, c12, c13);
             Frame frame = Frame.Create(point, naxis, direction);
-            Matrix plc= Matrix.CreateMapping(frame);
-            return plc;
+            return Matrix.CreateMapping(frame);
         }
 
         /// <summary>

@@ -175,8 +175,7 @@ namespace SCExplode
                         Part part = mc.SCComponent.Content.Master;
                         foreach (DesignBody db in part.Bodies)
                         {
-                            IDocObject obj = db;
-                            _selection.Add(obj);
+                            _selection.Add(db);
                         }
                     }
                     Window.ActiveWindow.ActiveContext.Selection = _selection;
@@ -398,7 +397,7 @@ namespace SCExplode
             {
                 SCEGlobalClass.SCEAssembly.PlayForward = true;
                 SCEGlobalClass.SCEAssembly.CurrentStep = 0;
-                SCEGlobalClass.SCEAssembly.FinalConfig = ((SCEGlobalClass.SCEAssembly.CurrentConfig) + 1); ;
+                SCEGlobalClass.SCEAssembly.FinalConfig = SCEGlobalClass.SCEAssembly.CurrentConfig + 1;
                 SCEGlobalClass.EnableStopButton(false);
                 SCEGlobalClass.EnableRecordButton(false);
                 SCEGlobalClass.SCEAssembly.IsAnimating = true;
@@ -415,7 +414,7 @@ namespace SCExplode
             {
                 SCEGlobalClass.SCEAssembly.PlayForward = false;
                 SCEGlobalClass.SCEAssembly.CurrentStep = SCEGlobalClass.SCEAssembly.SCESettings.No_Of_Steps;
-                SCEGlobalClass.SCEAssembly.FinalConfig = ((SCEGlobalClass.SCEAssembly.CurrentConfig) - 1);
+                SCEGlobalClass.SCEAssembly.FinalConfig = SCEGlobalClass.SCEAssembly.CurrentConfig - 1;
                 SCEGlobalClass.EnableStopButton(false);
                 SCEGlobalClass.EnableRecordButton(false);
                 SCEGlobalClass.SCEAssembly.IsAnimating = true;
@@ -678,8 +677,7 @@ namespace SCExplode
                     }
                     foreach (SCEConfig config in _list)
                     {
-                        _config = config;
-                        SCEGlobalClass.SCEAssembly.ConfigsList.Remove(_config);
+                        SCEGlobalClass.SCEAssembly.ConfigsList.Remove(config);
                     }
                 }
 
