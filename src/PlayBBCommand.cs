@@ -23,8 +23,7 @@ namespace SCExplode
         }
 
         /// <summary>
-        /// Left empty, so the button's enabled state is never changed here and it stays clickable
-        /// with no assembly loaded.
+        /// Left empty: the add-in enables and disables the playback buttons as a group.
         /// </summary>
         protected override void OnUpdate(Command command)
         {

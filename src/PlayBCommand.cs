@@ -12,8 +12,8 @@ using Vector = SpaceClaim.Api.V13.Geometry.Vector;
 namespace SCExplode
 {
     /// <summary>
-    /// Toolbar button that steps the animation one step backward. The id string passed to the base
-    /// must stay unique among the add-in's commands.
+    /// Toolbar button that plays the animation backward to the first configuration. The id
+    /// string passed to the base must stay unique among the add-in's commands.
     /// </summary>
     public class PlayBCommand : CommandCapsule
     {
@@ -24,8 +24,7 @@ namespace SCExplode
         }
 
         /// <summary>
-        /// Left empty, so the button's enabled state is never changed here and it stays clickable
-        /// with no assembly loaded.
+        /// Left empty: the add-in enables and disables the playback buttons as a group.
         /// </summary>
         protected override void OnUpdate(Command command)
         {

@@ -46,7 +46,7 @@ namespace SCExplode
             set { videoCodecIsSet = value; }
         }
         /// <summary>
-        /// Null until assigned.
+        /// Holds the enum's default value until assigned.
         /// </summary>
         private static VideoCapture videoCapture;
         internal static VideoCapture VideoCapture
