@@ -409,8 +409,7 @@ namespace SCExplode
         /// </summary>
         private Matrix GetMatrixFromXMLNode(XmlNode _childNode)
         {
-            string temp = _childNode.InnerText;
-            string[] span = temp.Split(':');
+            string[] span = _childNode.InnerText.Split(':');
             string[] span1 = span[0].Split(';');
             string[] span2 = span[1].Split(';');
             string[] span3 = span[2].Split(';');
