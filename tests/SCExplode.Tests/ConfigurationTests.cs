@@ -17,7 +17,6 @@ namespace SCExplode.Tests
             return SCEGlobalClass.SCEAssembly.ConfigsList.Select(c => c.DisplayName).ToArray();
         }
 
-        // Actions joined by ';' are done between the same two configurations.
         [Theory]
         [InlineData("move Cover 30 0 0", 0, 0, 0, 30, 0)]
         [InlineData("rotate Cover 0 0 1 85.94366926962348", 0, 0, 85.94366926962348, 0, 0)]
@@ -25,11 +24,8 @@ namespace SCExplode.Tests
         [InlineData("move Cover 0 0 30;rotate Cover 0 0 1 85.94366926962348", 0, 0, 85.94366926962348, 0, 30)]
         public void AddCapturesConfigurationsAndTheFramesBetweenThem(string action, double x, double y, double degrees, double dx, double dz)
         {
-            HostForm host = Harness.Open();
-            Harness.Start();
-            Harness.Run("AddConfigurationCommand");
-            foreach (string step in action.Split(';')) host.RunAction(step);
-            Harness.Run("AddConfigurationCommand");
+            Harness.Open();
+            Harness.Configs(action);
             Assert.Equal(new[] { "Config_1", "Config_2" }, Names());
             SCEMovingComponent moving = Assert.Single(SCEGlobalClass.SCEAssembly.TransitionsList[0].MovingComponentsList);
             Assert.Equal("Cover", moving.SCComponent.Name);

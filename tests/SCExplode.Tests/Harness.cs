@@ -49,14 +49,15 @@ namespace SCExplode.Tests
             SCEGlobalClass.SCEAssembly.SCESettings.Transition_Time_Lag = 0;
         }
 
-        // Starts and adds a configuration before each host action and one after the last.
+        // Starts and adds a configuration before each host action and one after the last. Actions
+        // joined by ';' are done between the same two configurations.
         internal static void Configs(params string[] actions)
         {
             Start();
             foreach (string action in actions)
             {
                 Run("AddConfigurationCommand");
-                host.RunAction(action);
+                foreach (string step in action.Split(';')) host.RunAction(step);
             }
             Run("AddConfigurationCommand");
         }
